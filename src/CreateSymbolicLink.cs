@@ -61,6 +61,7 @@ namespace Fenlalio.Practices.MSBuild
             {
                 // Exceptions are written to the build log as errors instead of escaping Execute.
                 Log.LogErrorFromException(ex);
+                result = false;
             }
             return result;
         }
